@@ -6,6 +6,20 @@ using Newtonsoft.Json;
 
 namespace NVRCsharpDemo
 {
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainWindow());
+        }
+    }
+
     public class ProcessStartInfo
     {
         private static string FFmpegPath = AppDomain.CurrentDomain.BaseDirectory + @"ffmpeg\bin\ffmpeg.exe";
