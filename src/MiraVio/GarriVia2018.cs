@@ -1227,14 +1227,13 @@ namespace MiraVio
                             jzjs_serial++;
                         }
                         // totalnum is filled in after the loop because the kept count is only
-                        // known then. jzjs_serial has already been incremented past the last row,
-                        // so with 3 kept rows every entry gets 4.
+                        // known then: the count of kept rows, so with 3 kept rows every entry gets 3.
                         for (int i = 0; i < l_ht_stage_obd.Count; i++)
                         {
                             // The two lists are always appended together in the loop, so index i
                             // refers to the same sample in both.
-                            l_ht_stage_obd[i]["totalnum"] = jzjs_serial;
-                            l_ht_stage[i]["totalnum"] = jzjs_serial;
+                            l_ht_stage_obd[i]["totalnum"] = l_ht_stage_obd.Count;
+                            l_ht_stage[i]["totalnum"] = l_ht_stage_obd.Count;
                         }
                         break;
                     case "ZYJS":
