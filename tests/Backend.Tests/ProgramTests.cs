@@ -91,17 +91,25 @@ namespace Backend.Tests
             string destination = Path.Combine(folder, "out put.mp4");
             Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=2:size=160x120:rate=25 \"" + source + "\"");
 
-            // convert looks for ffmpeg right after the base directory, which ends with a separator
-            // in the program but not in the test host's domain: so it runs in one set up as the
-            // program's.
+            ConvertAsTheProgram(source, destination);
+
+            Assert.Equal("h264\n2/1", Run("ffprobe", "-v error -select_streams v:0 -show_entries stream=codec_name,r_frame_rate -of default=nw=1:nk=1 \"" + destination + "\"").Trim());
+            ConvertAsTheProgram(Path.Combine(folder, "missing.mp4"), Path.Combine(folder, "none.mp4"));
+            Assert.False(File.Exists(Path.Combine(folder, "none.mp4")));
+        }
+
+        /// <summary>
+        /// convert looks for ffmpeg right after the base directory, which ends with a separator in
+        /// the program but not in the test host's domain: so it runs in one set up as the program's.
+        /// </summary>
+        private static void ConvertAsTheProgram(string source, string destination)
+        {
             AppDomain program = AppDomain.CreateDomain("program", null,
                 new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/" });
             program.SetData("source", source);
             program.SetData("destination", destination);
             program.DoCallBack(ConvertInDomain);
             AppDomain.Unload(program);
-
-            Assert.Equal("h264\n2/1", Run("ffprobe", "-v error -select_streams v:0 -show_entries stream=codec_name,r_frame_rate -of default=nw=1:nk=1 \"" + destination + "\"").Trim());
         }
 
         private static void ConvertInDomain()
