@@ -279,7 +279,7 @@ namespace MiraVio
 
         /// <summary>
         /// The cancellation request is posted to the query URL, not the write URL. A platform
-        /// rejection returns false with error_info left empty, because msg is not copied.
+        /// rejection returns false with the platform's message in error_info.
         /// </summary>
         public bool ApplyDropTest(string jylsh, string hphm, string hpzl, string vin, string czy, string shy, string sqr, string reason, out string error_info)
         {
@@ -309,7 +309,10 @@ namespace MiraVio
                     if (code == "1")
                         return true;
                     else
+                    {
+                        error_info = msg;
                         return false;
+                    }
                 }
                 else
                 {
@@ -1004,7 +1007,7 @@ namespace MiraVio
                             else if (vmas_serial <= 122) { ht_vms_pz.Add("opno", 14); ht_vms_pz.Add("opcode", 10); }
                             else if (vmas_serial <= 124) { ht_vms_pz.Add("opno", 15); ht_vms_pz.Add("opcode", 10); }
                             else if (vmas_serial <= 133) { ht_vms_pz.Add("opno", 16); ht_vms_pz.Add("opcode", 10); }
-                            else if (vmas_serial < 135) { ht_vms_pz.Add("opno", 17); ht_vms_pz.Add("opcode", 10); }
+                            else if (vmas_serial <= 135) { ht_vms_pz.Add("opno", 17); ht_vms_pz.Add("opcode", 10); }
                             else if (vmas_serial <= 143) { ht_vms_pz.Add("opno", 18); ht_vms_pz.Add("opcode", 10); }
                             else if (vmas_serial <= 155) { ht_vms_pz.Add("opno", 19); ht_vms_pz.Add("opcode", 11); }
                             else if (vmas_serial <= 163) { ht_vms_pz.Add("opno", 20); ht_vms_pz.Add("opcode", 12); }
@@ -1321,9 +1324,9 @@ namespace MiraVio
                     if (code == "1")
                     {
                         info += "排放过程数据发送成功、准备发送OBD过程数据，";
-                        // The OBD process rows are posted with the "W11" interface id to the same
-                        // write URL.
-                        receive = PostMsg(write_url, "W11", l_ht_stage_obd, "", "");
+                        // The OBD process rows are posted with their own "WZ37" interface id to the
+                        // same write URL.
+                        receive = PostMsg(write_url, "WZ37", l_ht_stage_obd, "", "");
                         info += "OBD过程数据已发送，";
                         // code and error_info are overwritten here, so after this point they
                         // describe the OBD step, not the emission step.

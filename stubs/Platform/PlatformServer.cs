@@ -213,6 +213,7 @@ namespace Platform
                 case "W33":
                 case "WZ34":
                 case "WZ36":
+                case "WZ37":
                 case "WZ30":
                 case "WZ51":
                     inspection[jkid] = body;

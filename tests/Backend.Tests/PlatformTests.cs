@@ -136,7 +136,7 @@ namespace Backend.Tests
                 Table(JzjsColumns, "1", "0", "2", "9"), out code, out error), error);
 
             JObject emission = platform.Requests[1], obd = platform.Requests[2];
-            Assert.Equal(new[] { "WZ36", "W11" }, new[] { (string)emission["jkid"], (string)obd["jkid"] });
+            Assert.Equal(new[] { "WZ36", "WZ37" }, new[] { (string)emission["jkid"], (string)obd["jkid"] });
             Assert.Equal(new[] { 0, 1, 5 }, emission["body"].Select(r => (int)r["opcode"]));
             Assert.Equal(new[] { 1, 2, 3 }, emission["body"].Select(r => (int)r["serialno"]));
             Assert.Equal(new[] { 1, 2, 3 }, obd["body"].Select(r => (int)r["serialno"]));
