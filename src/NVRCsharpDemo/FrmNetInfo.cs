@@ -81,14 +81,16 @@ namespace NVRCsharpDemo
 
         private void bt_get_path_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog file = new FolderBrowserDialog();
-            file.Description = "请选择路径";
-            DialogResult result = file.ShowDialog();
-            if (result == DialogResult.Cancel)
-                return;
-            // The text box is read-only, so this is the only way to change the path. Cancel keeps
-            // the previous value.
-            tb_video_path.Text = file.SelectedPath.Trim();
+            using (FolderBrowserDialog file = new FolderBrowserDialog())
+            {
+                file.Description = "请选择路径";
+                DialogResult result = file.ShowDialog();
+                if (result == DialogResult.Cancel)
+                    return;
+                // The text box is read-only, so this is the only way to change the path. Cancel
+                // keeps the previous value.
+                tb_video_path.Text = file.SelectedPath.Trim();
+            }
         }
 
 
