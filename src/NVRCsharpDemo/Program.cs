@@ -25,11 +25,9 @@ namespace NVRCsharpDemo
         private static string FFmpegPath = AppDomain.CurrentDomain.BaseDirectory + @"ffmpeg\bin\ffmpeg.exe";
         public static void convert(String srcvideo,String desvideo)
         {
-            string srcvideo2 = srcvideo;
-            string desvideo2 = desvideo;
             // Output is 2 frames per second at a 100 kbit/s video bitrate; both paths are quoted
             // so spaces stay inside one argument.
-            string Parameters = String.Format(" -i {0} -r 2 -vcodec libx264 -b:v 100k {1}", QuoteArgument(srcvideo2), QuoteArgument(desvideo2));
+            string Parameters = String.Format(" -i {0} -r 2 -vcodec libx264 -b:v 100k {1}", QuoteArgument(srcvideo), QuoteArgument(desvideo));
             RunMyProcess(Parameters);
             
         }
